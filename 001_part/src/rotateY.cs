@@ -1,0 +1,13 @@
+[System.Serializable]
+public class rotateY : UnityEngine.MonoBehaviour {
+    public float speed = 1;
+
+    public virtual void Update()
+    {
+        ((UnityEngine.Component)this).transform.Rotate(UnityEngine.Vector3.up, UnityEngine.Time.deltaTime * 50 * speed);
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,22 @@
+using Boo.Lang.Runtime;
+[System.Serializable]
+public class setCredits : UnityEngine.MonoBehaviour {
+    private UnityEngine.GameObject SceneMaster;
+
+    private MainScript SceneMasterScript;
+
+    public virtual void Start()
+    {
+        SceneMaster = UnityEngine.GameObject.Find("SceneMaster");
+        SceneMasterScript = (MainScript)SceneMaster.GetComponent(typeof(MainScript));
+    }
+
+    public virtual void Update()
+    {
+        ((UnityEngine.UI.Text)((UnityEngine.Component)this).GetComponent(typeof(UnityEngine.UI.Text))).text = RuntimeServices.op_Addition(string.Empty, (object)SceneMasterScript.playerWallet.coins);
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,22 @@
+[System.Serializable]
+public class simpleInstantiate : UnityEngine.MonoBehaviour {
+    public UnityEngine.Transform obj;
+
+    public virtual void Start()
+    {
+        int i = 0;
+        while (i < 10)
+        {
+            UnityEngine.Object.Instantiate((UnityEngine.Object)(UnityEngine.Component)obj, new UnityEngine.Vector3((float)i * 20f, (float)0, (float)0), UnityEngine.Quaternion.identity);
+            i++;
+        }
+    }
+
+    public virtual void Update()
+    {
+    }
+
+    public virtual void Main()
+    {
+    }
+}
