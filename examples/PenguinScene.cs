@@ -54,9 +54,9 @@ public class PenguinScene
         return go;
     }
 
-    public PenguinScene()
+    public PenguinScene(string sceneName = "penguin_Standard")
     {
-        Host.Load("penguin_Standard", 1);
+        Host.Load(sceneName, 1);
 
         sceneMaster = Make("SceneMaster", new Vector3(0, -6, 1));
         sceneMaster.AddComponent<BoxCollider>();

@@ -17,6 +17,25 @@ public abstract class Fresh
         globalsHolder.playerScore = 0;
     }
 
+    // The penguin_Standard scene after its first frame; with the tutorial done unless said.
+    protected static PenguinScene Started(string table = null, bool tutorialDone = true)
+    {
+        if (tutorialDone) PlayerPrefs.SetInt("Tutorial Is Done", 1);
+        var s = new PenguinScene();
+        if (table != null) s.main.myTextFile = new TextAsset(string.Join("\n", System.Linq.Enumerable.Repeat(table, 98)));
+        s.Frame();
+        return s;
+    }
+
+    // The scene with a run going.
+    protected static PenguinScene Playing()
+    {
+        var s = Started();
+        s.canvas.Play();
+        s.Frame();
+        return s;
+    }
+
     protected static GameObject Make(string name, params System.Type[] components)
     {
         var go = new GameObject(name);
