@@ -15,7 +15,11 @@ namespace UnityEngine
             isPlaying = true;
             Debug.Log("AudioSource.Play " + name);
         }
-        public void Stop() { isPlaying = false; }
+        public void Stop()
+        {
+            isPlaying = false;
+            Debug.Log("AudioSource.Stop " + name);
+        }
     }
 
     public class Collider : Component { public bool enabled = true; }
