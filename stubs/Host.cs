@@ -64,7 +64,7 @@ namespace UnityEngine
 
                 foreach (var b in Live().Where(b => !b.started).ToList()) Begin(b);
                 foreach (var b in Live().ToList())
-                    if (!b.destroyed && b.enabled && b.gameObject.activeInHierarchy) Call(b, "Update", null);
+                    if (b.started && !b.destroyed && b.enabled && b.gameObject.activeInHierarchy) Call(b, "Update", null);
 
                 foreach (var r in routines.ToList())
                     if (routines.Contains(r) && r.frame < Time.frameCount && Time.time >= r.resumeAt) Resume(r);

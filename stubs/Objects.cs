@@ -22,8 +22,11 @@ namespace UnityEngine
         public override int GetHashCode() => base.GetHashCode();
         public override string ToString() => name;
 
-        public static Object Instantiate(Object original) =>
-            original is Component c ? Clone(c, c.transform.position, c.transform.rotation) : Clone(original, ((GameObject)original).transform.position, ((GameObject)original).transform.rotation);
+        public static Object Instantiate(Object original)
+        {
+            var t = original is Component c ? c.transform : ((GameObject)original).transform;
+            return Clone(original, t.position, t.rotation);
+        }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Clone(original, position, rotation);
 
