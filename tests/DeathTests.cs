@@ -5,11 +5,6 @@ using Xunit;
 
 public class DeathTests : Fresh
 {
-    static void Frames(PenguinScene s, int n)
-    {
-        for (int i = 0; i < n; i++) s.Frame();
-    }
-
     static PenguinScene RunTo(int meters, PenguinScene s = null)
     {
         s = s ?? Playing();

@@ -36,6 +36,11 @@ public abstract class Fresh
         return s;
     }
 
+    protected static void Frames(PenguinScene s, int n)
+    {
+        for (int i = 0; i < n; i++) s.Frame();
+    }
+
     protected static GameObject Make(string name, params System.Type[] components)
     {
         var go = new GameObject(name);

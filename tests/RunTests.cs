@@ -4,11 +4,6 @@ using Xunit;
 
 public class RunTests : Fresh
 {
-    static void Frames(PenguinScene s, int n)
-    {
-        for (int i = 0; i < n; i++) s.Frame();
-    }
-
     // A pickup clone by the penguin, started, as CreateNewCollectable makes them.
     static GameObject Spawn(PenguinScene s, GameObject template)
     {
