@@ -109,7 +109,11 @@ namespace UnityEngine
         internal static object Call(MonoBehaviour b, string method, object value)
         {
             var m = Find(b.GetType(), method);
-            if (m == null) return null;
+            return m == null ? null : Invoke(b, m, value);
+        }
+
+        static object Invoke(MonoBehaviour b, MethodInfo m, object value)
+        {
             var args = m.GetParameters().Select(p => value is IConvertible && p.ParameterType != typeof(object) && !p.ParameterType.IsInstanceOfType(value)
                 ? Convert.ChangeType(value, p.ParameterType) : value).ToArray();
             try { return m.Invoke(b, args); }
@@ -122,9 +126,10 @@ namespace UnityEngine
             bool received = false;
             foreach (var b in go.components.OfType<MonoBehaviour>().ToList())
             {
-                if (Find(b.GetType(), method) == null) continue;
+                var m = Find(b.GetType(), method);
+                if (m == null) continue;
                 received = true;
-                if (Call(b, method, value) is IEnumerator body) Run(new Routine { owner = b, body = body });
+                if (Invoke(b, m, value) is IEnumerator body) Run(new Routine { owner = b, body = body });
             }
             return received;
         }
