@@ -35,6 +35,17 @@ public class WallTests : Fresh
         Assert.Equal(new[] { 0, 0, 0, 2, 2, 7 }, s.main.BuildProbTable(0));
     }
 
+    [Fact]
+    public void PastTheTablesLastLineTheRunKeepsItsWeightsAndAddsRows()
+    {
+        var s = Started();
+        Assert.Equal(new[] { 0, 0, 1, 1, 2, 2, 3, 4, 5, 6, 7 }, s.main.BuildProbTable(120));
+        s.main.counter = 401;
+        Input.touchCount = 1;
+        Frames(s, 5);
+        Assert.Equal(405, s.main.counter);
+    }
+
     [Theory]
     [InlineData(1)]
     [InlineData(2)]
