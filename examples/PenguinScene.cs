@@ -65,6 +65,7 @@ public class PenguinScene
 
         menus = Make("MenusCanvas", Vector3.zero);
         canvas = menus.AddComponent<menusCanvasManager>();
+        menus.AddComponent<globalsHolder>();
         canvas.avalancheWarning = Make("AvalancheWarning", Vector3.zero, menus);
         canvas.boomFlash = Make("BoomFlash", Vector3.zero, menus);
         canvas.avalancheWarning.SetActive(false);

@@ -111,6 +111,37 @@ public class MenuTests : Fresh
     }
 
     [Fact]
+    public void TheAfterGameMenusButtonsTurnTheirFlagsAndADeathWithVibrateOffDoesNotVibrate()
+    {
+        PlayerPrefs.SetInt("Player Rubies", 5);
+        var s = Playing();
+        var menu = s.afterGameMenu.GetComponent<afterGameMenuManager>();
+        var settings = s.menus.GetComponent<globalsHolder>();
+        PenguinScene.Touch(s.water, s.peng);
+        Frames(s, 2);
+        Assert.Equal(1, Handheld.vibrations);
+
+        settings.ToggleAudioEffects();
+        settings.ToggleVibrate();
+        s.Frame();
+        Assert.False(globalsHolder.playAudioEffects || globalsHolder.vibrate);
+        Assert.True(menu.buttonAudioOff.activeSelf && menu.buttonVibrateOff.activeSelf);
+        Assert.False(menu.buttonAudioOn.activeSelf || menu.buttonVibrateOn.activeSelf);
+
+        s.main.SaveMe();
+        s.main.canDie = true;
+        PenguinScene.Touch(s.water, s.peng);
+        Assert.Equal("w", s.main.killedBy);
+        Assert.Equal(1, Handheld.vibrations);
+
+        settings.ToggleAudioEffects();
+        settings.ToggleVibrate();
+        s.Frame();
+        Assert.True(globalsHolder.playAudioEffects && globalsHolder.vibrate);
+        Assert.True(menu.buttonAudioOn.activeSelf && menu.buttonVibrateOn.activeSelf);
+    }
+
+    [Fact]
     public void ButtonsIndicatorsAndSignsFollowTheGame()
     {
         var s = Started();

@@ -29,4 +29,13 @@ public class globalsHolder : MonoBehaviour {
 	public static void SetTutorialIsDone () {
 		PlayerPrefs.SetInt("Tutorial Is Done", 1);
 	}
+	
+	// The settings buttons' handlers: both buttons of a pair call one, which turns its flag.
+	public virtual void ToggleAudioEffects () {
+		playAudioEffects = !playAudioEffects;
+	}
+	
+	public virtual void ToggleVibrate () {
+		vibrate = !vibrate;
+	}
 }
