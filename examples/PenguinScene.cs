@@ -140,7 +140,8 @@ public class PenguinScene
                 string name = type == 5 ? "spikwall" : type == 7 ? "knobwall" : "wall" + type;
                 var part = Make(name, Vector3.zero, Make("" + type, Vector3.zero, sideObj));
                 part.AddComponent<BoxCollider>();
-                if (type == 5 || type == 7) part.AddComponent<killerObj>();
+                // The hazard: a child named as DEATH reads it, with its own collider.
+                if (type == 5 || type == 7) Make(name, Vector3.zero, part).AddComponent<BoxCollider>().gameObject.AddComponent<killerObj>();
             }
         }
 

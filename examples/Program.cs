@@ -23,9 +23,9 @@ static class Program
     static GameObject Arrived<T>() where T : Component =>
         main.movingObjects.FirstOrDefault(g => g != null && g.activeSelf && g.GetComponent<T>() != null && g.transform.position.y <= scene.peng.transform.position.y + 1);
 
-    // A hazard wall that has been on screen for a while (its killerObj has started).
+    // The hazard (the killerObj child) of a wall that has been on screen for a while (its killerObj has started).
     static GameObject HazardWall(params string[] names) =>
-        main.onScreenWallPart.FirstOrDefault(g => g != null && names.Any(g.name.StartsWith) && g.transform.position.y < 25);
+        main.onScreenWallPart.FirstOrDefault(g => g != null && names.Any(g.name.StartsWith) && g.transform.position.y < 25)?.transform.GetChild(0).gameObject;
 
     static void Frames(int n)
     {
@@ -132,7 +132,7 @@ static class Program
         while ((spike = HazardWall("spikwall")) == null) Frames(1);
         PenguinScene.Touch(spike, scene.peng);
         Frames(5);
-        Say($"spike wall {spike.name} touched: killedBy {main.killedBy}, alive {globalsHolder.alive}");
+        Say($"spike wall {spike.name} touched: killedBy {main.killedBy}, spike sound played {main.spikwallSound.playCount}, alive {globalsHolder.alive}");
         Say("== SaveMe with too few rubies");
         main.SaveMe();
         Frames(5);

@@ -13,13 +13,13 @@ public class DeathTests : Fresh
         return s;
     }
 
-    // A hazard wall on screen, as the game clones them.
+    // A wall on screen, as the game clones them; its hazard child if it has one.
     static GameObject Hazard(PenguinScene s, int type)
     {
         var wall = (GameObject)Object.Instantiate(s.main.wallPart[1, type, 0], Vector3.zero, Quaternion.identity);
         wall.SetActive(true);
         s.Frame();
-        return wall;
+        return wall.transform.childCount > 0 ? wall.transform.GetChild(0).gameObject : wall;
     }
 
     [Fact]
@@ -64,16 +64,8 @@ public class DeathTests : Fresh
 
         Assert.Equal(code, s.main.killedBy);
         Assert.True(s.main.deathSprite.activeSelf);
-        Assert.Equal(1, s.main.dieSound.playCount);
-    }
-
-    [Fact]
-    public void AKillerNamedSpikwallPlaysTheSpikeSound()
-    {
-        var s = RunTo(3);
-        s.main.StartCoroutine(s.main.DEATH(new GameObject("spikwall")));
-        Assert.Equal("x", s.main.killedBy);
-        Assert.Equal(1, s.main.spikwallSound.playCount);
+        Assert.Equal(type == 5 ? 1 : 0, s.main.spikwallSound.playCount);
+        Assert.Equal(type == 5 ? 0 : 1, s.main.dieSound.playCount);
     }
 
     [Fact]
