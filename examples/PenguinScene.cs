@@ -83,6 +83,7 @@ public class PenguinScene
         highScore = Label<setHighScore>("HighScore", menus).GetComponent<Text>();
         saveMeCost = Label<setSaveMeCost>("SaveMeCost", menus).GetComponent<Text>();
         var notEnoughPanel = Make("SaveMeNotEnough", Vector3.zero, menus);
+        notEnoughPanel.AddComponent<CanvasGroup>();
         notEnough = notEnoughPanel.AddComponent<SaveMeNotEnough>();
         notEnough.buttonFree = Make("ButtonFree", Vector3.zero, notEnoughPanel);
         notEnough.panelFree = Make("PanelFree", Vector3.zero, notEnoughPanel);

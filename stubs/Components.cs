@@ -98,6 +98,7 @@ namespace UnityEngine
         public static Camera main => GameObject.FindWithTag("MainCamera")?.GetComponent<Camera>();
     }
 
+    public class CanvasGroup : Behaviour { public float alpha = 1; public bool interactable = true, blocksRaycasts = true; }
     public class Animator : Behaviour { public float speed = 1; }
 
     public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }

@@ -132,6 +132,11 @@ public class DeathTests : Fresh
         s.main.SaveMe();
         Assert.Equal(7, s.wallet.rubies);
         Assert.Equal(1, s.main.saveMeCount);
+
+        Frames(s, 100);
+        s.main.ShieldPickup();
+        Frames(s, 120);
+        Assert.False(s.main.canDie);
     }
 
     [Fact]
@@ -153,8 +158,9 @@ public class DeathTests : Fresh
     {
         PlayerPrefs.SetInt("Player Rubies", 4);
         var s = Started();
+        var group = s.notEnough.GetComponent<CanvasGroup>();
         s.Frame();
-        Assert.True(s.notEnough.gameObject.activeSelf);
+        Assert.Equal(1, group.alpha);
 
         s.notEnough.SetPanelFree(true);
         Assert.True(s.notEnough.panelFree.activeSelf);
@@ -164,7 +170,10 @@ public class DeathTests : Fresh
 
         s.wallet.AddRubies(1);
         s.Frame();
-        Assert.False(s.notEnough.gameObject.activeSelf);
+        Assert.Equal(0, group.alpha);
+        s.main.SaveMe();
+        s.Frame();
+        Assert.Equal(1, group.alpha);
     }
 
     [Fact]

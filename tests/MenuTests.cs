@@ -83,6 +83,7 @@ public class MenuTests : Fresh
         m.AddCredits(3);
         m.AddPoints(2);
         m.vibrate();
+        s.Frame();
         Assert.Equal(1, Application.quitCount);
         Assert.Equal(3, s.wallet.coins);
         Assert.Equal(2, m.currPlayerScore);

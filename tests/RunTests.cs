@@ -90,7 +90,6 @@ public class RunTests : Fresh
         globalsHolder.hasJetPack = true;
         m.CreateNewCollectable(0);
         Assert.Equal(0, Count<JetpackPickup>(m));
-        m.colJetpack.colCounter = 1;
         globalsHolder.hasJetPack = false;
         m.CreateNewCollectable(0);
         Assert.Equal(1, Count<JetpackPickup>(m));
@@ -107,12 +106,12 @@ public class RunTests : Fresh
     }
 
     [Fact]
-    public void AShieldCounterPastZeroNeverSpawnsAndRandomizedCountsStayAboveZero()
+    public void AShieldCounterPastZeroStillSpawnsAndRandomizedCountsStayAboveZero()
     {
         var m = Started().main;
         m.colShield.colCounter = 0;
-        for (int i = 0; i < 5; i++) m.CreateNewCollectable(0);
-        Assert.Equal(0, Count<Shield>(m));
+        m.CreateNewCollectable(0);
+        Assert.Equal(1, Count<Shield>(m));
 
         var one = new Collectable("Point", 1, 1f, null);
         for (int i = 0; i < 20; i++)

@@ -39,5 +39,6 @@ public class UtilsTests
 
         Assert.Equal("0123456789", Encoding.ASCII.GetString(dst.ToArray()));
         Assert.Equal(10, src.Position);
+        Assert.True(System.Threading.Tasks.Task.Run(() => Assert.Throws<EndOfStreamException>(() => Utils.CopyToStream(src, dst, new byte[bufferSize], 10))).Wait(5000));
     }
 }

@@ -33,11 +33,11 @@ public class SaveMeNotEnough : MonoBehaviour {
 
 		
 		
-		// Hides itself once the wallet covers the cost; an inactive object gets no Update, so it
-		// will not reappear on its own.
-		if(playerWallet.rubies >= cost){
-		gameObject.SetActive(false);
-		} else { gameObject.SetActive(true); }
+		// Hides through its CanvasGroup once the wallet covers the cost; the object stays active, so
+		// Update shows it again when the rubies fall below the cost.
+		CanvasGroup group = (CanvasGroup)GetComponent(typeof(CanvasGroup));
+		group.alpha = playerWallet.rubies >= cost ? 0 : 1;
+		group.interactable = group.blocksRaycasts = playerWallet.rubies < cost;
 		
 	}
 	

@@ -17,12 +17,15 @@ public static class Utils
 
     public static void CopyToStream(Stream src, Stream dst, byte[] buffer, int numBytes)
     {
-        // Loops until numBytes are copied, because Read may return fewer bytes than requested.
+        // Loops until numBytes are copied, because Read may return fewer bytes than requested; a
+        // source that ends first throws EndOfStreamException.
         while (numBytes > 0)
         {
             // Each pass moves at most one buffer's worth of bytes, so any buffer size works.
             var readSize = Math.Min(buffer.Length, numBytes);
             var read = src.Read(buffer, 0, readSize);
+            if (read == 0)
+                throw new EndOfStreamException();
             dst.Write(buffer, 0, read);
             numBytes -= read;
         }
