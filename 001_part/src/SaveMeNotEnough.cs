@@ -12,6 +12,7 @@ public class SaveMeNotEnough : MonoBehaviour {
 	
 	GameObject SceneMaster;
 	MainScript SceneMasterScript;
+	CanvasGroup group;
 	
 	public SaveMeNotEnough () {
 		
@@ -24,6 +25,7 @@ public class SaveMeNotEnough : MonoBehaviour {
 		
 		SceneMaster = GameObject.Find("SceneMaster");
 		SceneMasterScript  = (MainScript)SceneMaster.GetComponent(typeof(MainScript));
+		group = (CanvasGroup)GetComponent(typeof(CanvasGroup));
 		
 	}
 	
@@ -35,7 +37,6 @@ public class SaveMeNotEnough : MonoBehaviour {
 		
 		// Hides through its CanvasGroup once the wallet covers the cost; the object stays active, so
 		// Update shows it again when the rubies fall below the cost.
-		CanvasGroup group = (CanvasGroup)GetComponent(typeof(CanvasGroup));
 		group.alpha = playerWallet.rubies >= cost ? 0 : 1;
 		group.interactable = group.blocksRaycasts = playerWallet.rubies < cost;
 		
