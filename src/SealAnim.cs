@@ -14,7 +14,7 @@ public class SealAnim : MonoBehaviour {
 	public virtual void Start () {
 		zzzobj = transform.Find("Zzzz_paticles");
 		
-		((ParticleSystem)zzzobj.transform.GetComponent<ParticleSystem>()).Play();
+		zzzobj.transform.GetComponent<ParticleSystem>().Play();
 		// Sleep loops; Update crossfades back to it whenever biteAndSleep is not playing.
 		GetComponent<Animation>()["sleep"].wrapMode=WrapMode.Loop;
 		GetComponent<Animation>().Play("sleep");

@@ -10,13 +10,13 @@ public class ap : UnityEngine.MonoBehaviour {
 
     public virtual void Start()
     {
-        attached = ((UnityEngine.Component)this).GetComponent<UnityEngine.AudioSource>();
+        attached = GetComponent<UnityEngine.AudioSource>();
 
     }
 
     public virtual void playAttachedSound()
     {
-        UnityEngine.AudioSource audioSource = ((UnityEngine.Component)this).GetComponent<UnityEngine.AudioSource>();
+        UnityEngine.AudioSource audioSource = GetComponent<UnityEngine.AudioSource>();
         if (globalsHolder.playAudioEffects)
         {
             audioSource.Play();
@@ -27,7 +27,7 @@ public class ap : UnityEngine.MonoBehaviour {
     {
         if (globalsHolder.playAudioEffects)
         {
-            UnityEngine.AudioSource audioSource = ((UnityEngine.Component)this).GetComponent<UnityEngine.AudioSource>();
+            UnityEngine.AudioSource audioSource = GetComponent<UnityEngine.AudioSource>();
             audioSource.Play();
         }
     }
@@ -36,7 +36,7 @@ public class ap : UnityEngine.MonoBehaviour {
     {
         if (playOnce && globalsHolder.playAudioEffects)
         {
-            UnityEngine.AudioSource audioSource = ((UnityEngine.Component)this).GetComponent<UnityEngine.AudioSource>();
+            UnityEngine.AudioSource audioSource = GetComponent<UnityEngine.AudioSource>();
             audioSource.Play();
             playOnce = false;
         }

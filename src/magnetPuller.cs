@@ -20,7 +20,7 @@ public class magnetPuller : MonoBehaviour {
 	public virtual void Start () {
 	
 		
-		magnetPullSound=((AudioSource)GetComponent<AudioSource>());
+		magnetPullSound=GetComponent<AudioSource>();
 	
 	}
 	
@@ -30,7 +30,7 @@ public class magnetPuller : MonoBehaviour {
 			if(globalsHolder.alive){
 		
 				float heading = 0; 
-				float maxDist = ((SphereCollider)GetComponent<SphereCollider>()).radius;
+				float maxDist = GetComponent<SphereCollider>().radius;
 
 				foreach(Collider c in pulledObjs){
 					// A picked-up item becomes null once destroyed; it is skipped but stays in the

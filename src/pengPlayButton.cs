@@ -11,7 +11,7 @@ public class pengPlayButton : MonoBehaviour {
 	    walletObj = GameObject.FindWithTag("Wallet");
 	    playerWallet = (Wallet)(walletObj.GetComponent(typeof(Wallet)));
 	    // Shows the button only when the wallet marks this penguin as owned.
-	    gameObject.SetActive( (bool)Wallet.ownsPeng[((System.Object)(nameThis))] );
+	    gameObject.SetActive( (bool)Wallet.ownsPeng[nameThis] );
 	}
 	
 	public void Update () {

@@ -6,11 +6,11 @@ public class putInLayerName : UnityEngine.MonoBehaviour {
 
     public virtual void Start()
     {
-        renderers = ((UnityEngine.Component)this).GetComponentsInChildren(typeof(UnityEngine.Renderer));
+        renderers = GetComponentsInChildren(typeof(UnityEngine.Renderer));
         UnityEngine.Renderer r;
         int i = 0;
         UnityEngine.Component[] array = renderers;
-        int length = ((System.Array)array).Length;
+        int length = array.Length;
         while (i < length)
         {
             r = (UnityEngine.Renderer)array[i];

@@ -6,12 +6,12 @@ public class rockSound : UnityEngine.MonoBehaviour {
 
     public virtual void Start()
     {
-        rockSounds = ((UnityEngine.Component)this).gameObject.GetComponents(typeof(UnityEngine.AudioSource));
+        rockSounds = gameObject.GetComponents(typeof(UnityEngine.AudioSource));
     }
 
     public virtual void OnCollisionEnter(UnityEngine.Collision col)
     {
-        if (((UnityEngine.Object)col.transform).name == "PeniguinMaster")
+        if (col.transform.name == "PeniguinMaster")
         {
             currSound = (UnityEngine.AudioSource)rockSounds[1];
             currSound.Play();

@@ -8,7 +8,7 @@ public class rotate : UnityEngine.MonoBehaviour {
 
     public virtual void Update()
     {
-        ((UnityEngine.Component)this).transform.Rotate(UnityEngine.Time.deltaTime * 4, (float)0, (float)0);
+        transform.Rotate(UnityEngine.Time.deltaTime * 4, 0, 0);
     }
 
     public virtual void Main()

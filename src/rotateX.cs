@@ -8,7 +8,7 @@ public class rotateX : UnityEngine.MonoBehaviour {
 
     public virtual void Update()
     {
-        ((UnityEngine.Component)this).transform.Rotate(UnityEngine.Vector3.right, UnityEngine.Time.deltaTime * roatationSpeed);
+        transform.Rotate(UnityEngine.Vector3.right, UnityEngine.Time.deltaTime * roatationSpeed);
     }
 
     public virtual void Main()

@@ -8,7 +8,7 @@ public class rotateYrestricted : UnityEngine.MonoBehaviour {
 
     public virtual void Update()
     {
-        ((UnityEngine.Component)this).transform.Rotate(UnityEngine.Vector3.up, UnityEngine.Mathf.PingPong(UnityEngine.Time.time, mag) - mag / 2);
+        transform.Rotate(UnityEngine.Vector3.up, UnityEngine.Mathf.PingPong(UnityEngine.Time.time, mag) - mag / 2);
     }
 
     public virtual void Main()

@@ -4,7 +4,7 @@ public class rotateZ : UnityEngine.MonoBehaviour {
 
     public virtual void Update()
     {
-        ((UnityEngine.Component)this).transform.Rotate(UnityEngine.Vector3.forward, UnityEngine.Time.deltaTime * 50 * speed);
+        transform.Rotate(UnityEngine.Vector3.forward, UnityEngine.Time.deltaTime * 50 * speed);
     }
 
     public virtual void Main()

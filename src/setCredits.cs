@@ -13,7 +13,7 @@ public class setCredits : UnityEngine.MonoBehaviour {
 
     public virtual void Update()
     {
-        ((UnityEngine.UI.Text)((UnityEngine.Component)this).GetComponent(typeof(UnityEngine.UI.Text))).text = RuntimeServices.op_Addition(string.Empty, (object)SceneMasterScript.playerWallet.coins);
+        ((UnityEngine.UI.Text)GetComponent(typeof(UnityEngine.UI.Text))).text = RuntimeServices.op_Addition(string.Empty, SceneMasterScript.playerWallet.coins);
     }
 
     public virtual void Main()

@@ -13,7 +13,7 @@ public class setHighScore : UnityEngine.MonoBehaviour {
 
     public virtual void Update()
     {
-        ((UnityEngine.UI.Text)((UnityEngine.Component)this).GetComponent(typeof(UnityEngine.UI.Text))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("(", (object)SceneMasterScript.highScore), "m");
+        ((UnityEngine.UI.Text)GetComponent(typeof(UnityEngine.UI.Text))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("(", SceneMasterScript.highScore), "m");
     }
 
     public virtual void Main()

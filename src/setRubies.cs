@@ -13,7 +13,7 @@ public class setRubies : UnityEngine.MonoBehaviour {
 
     public virtual void Update()
     {
-        ((UnityEngine.UI.Text)((UnityEngine.Component)this).GetComponent(typeof(UnityEngine.UI.Text))).text = RuntimeServices.op_Addition(string.Empty, (object)SceneMasterScript.playerWallet.rubies);
+        ((UnityEngine.UI.Text)GetComponent(typeof(UnityEngine.UI.Text))).text = RuntimeServices.op_Addition(string.Empty, SceneMasterScript.playerWallet.rubies);
     }
 
     public virtual void Main()

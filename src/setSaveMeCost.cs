@@ -13,7 +13,7 @@ public class setSaveMeCost : UnityEngine.MonoBehaviour {
 
     public virtual void Update()
     {
-        ((UnityEngine.UI.Text)((UnityEngine.Component)this).GetComponent(typeof(UnityEngine.UI.Text))).text = RuntimeServices.op_Addition((object)SceneMasterScript.costs[SceneMasterScript.saveMeCount], "[");
+        ((UnityEngine.UI.Text)GetComponent(typeof(UnityEngine.UI.Text))).text = RuntimeServices.op_Addition(SceneMasterScript.costs[SceneMasterScript.saveMeCount], "[");
     }
 
     public virtual void Main()

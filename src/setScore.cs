@@ -13,7 +13,7 @@ public class setScore : UnityEngine.MonoBehaviour {
 
     public virtual void Update()
     {
-        ((UnityEngine.UI.Text)((UnityEngine.Component)this).GetComponent(typeof(UnityEngine.UI.Text))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, (object)globalsHolder.playerScore), "m");
+        ((UnityEngine.UI.Text)GetComponent(typeof(UnityEngine.UI.Text))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, globalsHolder.playerScore), "m");
     }
 
     public virtual void Main()

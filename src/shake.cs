@@ -14,16 +14,16 @@ public class shake : UnityEngine.MonoBehaviour {
     {
         if (!(shake_intensity <= 0))
         {
-            ((UnityEngine.Component)this).transform.position = new UnityEngine.Vector3(originPositionX, ((UnityEngine.Component)this).transform.position.y, ((UnityEngine.Component)this).transform.position.z) + UnityEngine.Random.insideUnitSphere * shake_intensity;
-            ((UnityEngine.Component)this).transform.rotation = new UnityEngine.Quaternion(originRotation.x + UnityEngine.Random.Range(-shake_intensity, shake_intensity) * 0.1f, originRotation.y + UnityEngine.Random.Range(-shake_intensity, shake_intensity) * 0.1f, originRotation.z + UnityEngine.Random.Range(-shake_intensity, shake_intensity) * 0.1f, originRotation.w + UnityEngine.Random.Range(-shake_intensity, shake_intensity) * 0.1f);
-            shake_intensity = UnityEngine.Mathf.Lerp(shake_intensity, (float)0, UnityEngine.Time.deltaTime * 5);
+            transform.position = new UnityEngine.Vector3(originPositionX, transform.position.y, transform.position.z) + UnityEngine.Random.insideUnitSphere * shake_intensity;
+            transform.rotation = new UnityEngine.Quaternion(originRotation.x + UnityEngine.Random.Range(-shake_intensity, shake_intensity) * 0.1f, originRotation.y + UnityEngine.Random.Range(-shake_intensity, shake_intensity) * 0.1f, originRotation.z + UnityEngine.Random.Range(-shake_intensity, shake_intensity) * 0.1f, originRotation.w + UnityEngine.Random.Range(-shake_intensity, shake_intensity) * 0.1f);
+            shake_intensity = UnityEngine.Mathf.Lerp(shake_intensity, 0, UnityEngine.Time.deltaTime * 5);
         }
     }
 
     public virtual void Shake(float intensity)
     {
-        originPositionX = ((UnityEngine.Component)this).transform.position.x;
-        originRotation = ((UnityEngine.Component)this).transform.rotation;
+        originPositionX = transform.position.x;
+        originRotation = transform.rotation;
         shake_intensity = intensity;
     }
 

@@ -10,15 +10,15 @@ public class simpleController : UnityEngine.MonoBehaviour {
     {
         if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.UpArrow))
         {
-            ((UnityEngine.Component)this).GetComponent<UnityEngine.Rigidbody>().AddForce(UnityEngine.Vector3.up * (float)2);
+            GetComponent<UnityEngine.Rigidbody>().AddForce(UnityEngine.Vector3.up * 2);
         }
         if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.LeftArrow))
         {
-            ((UnityEngine.Component)this).GetComponent<UnityEngine.Rigidbody>().AddForce(UnityEngine.Vector3.right * (float)(-2));
+            GetComponent<UnityEngine.Rigidbody>().AddForce(UnityEngine.Vector3.right * -2);
         }
         if (UnityEngine.Input.GetKey(UnityEngine.KeyCode.RightArrow))
         {
-            ((UnityEngine.Component)this).GetComponent<UnityEngine.Rigidbody>().AddForce(UnityEngine.Vector3.right * (float)2);
+            GetComponent<UnityEngine.Rigidbody>().AddForce(UnityEngine.Vector3.right * 2);
         }
     }
 

@@ -7,7 +7,7 @@ public class simpleInstantiate : UnityEngine.MonoBehaviour {
         int i = 0;
         while (i < 10)
         {
-            UnityEngine.Object.Instantiate((UnityEngine.Object)(UnityEngine.Component)obj, new UnityEngine.Vector3((float)i * 20f, (float)0, (float)0), UnityEngine.Quaternion.identity);
+            UnityEngine.Object.Instantiate(obj, new UnityEngine.Vector3(i * 20f, 0, 0), UnityEngine.Quaternion.identity);
             i++;
         }
     }

@@ -19,7 +19,7 @@ public class spawn : UnityEngine.MonoBehaviour {
 
     public virtual void OnTriggerEnter(UnityEngine.Collider z)
     {
-        if (((UnityEngine.Component)z).tag == "par")
+        if (z.tag == "par")
         {
             contact = z;
             topOne = UnityEngine.GameObject.FindWithTag("TopChunk");
@@ -28,7 +28,7 @@ public class spawn : UnityEngine.MonoBehaviour {
             System.Collections.Generic.List<UnityEngine.GameObject> friends = new System.Collections.Generic.List<UnityEngine.GameObject>();
             UnityEngine.GameObject li = null;
             random = 0;
-            while (random < UnityScript.Lang.Extensions.get_length((System.Array)clones))
+            while (random < UnityScript.Lang.Extensions.get_length(clones))
             {
                 li = clones[random];
                 if (li.transform.position == storage.transform.position)
@@ -40,14 +40,14 @@ public class spawn : UnityEngine.MonoBehaviour {
             random = UnityBuiltins.parseInt(UnityEngine.Random.Range(0, friends.Count));
             spawningObject = friends[random];
             topOne.tag = "par";
-            ((UnityEngine.Behaviour)((MoveWallsDown)((UnityEngine.Component)z).GetComponent(typeof(MoveWallsDown)))).enabled = false;
-            ((MoveWallsDown)((UnityEngine.Component)z).GetComponent(typeof(MoveWallsDown))).Onscreen = false;
-            ((UnityEngine.Component)z).transform.position = storage.transform.position;
+            ((MoveWallsDown)z.GetComponent(typeof(MoveWallsDown))).enabled = false;
+            ((MoveWallsDown)z.GetComponent(typeof(MoveWallsDown))).Onscreen = false;
+            z.transform.position = storage.transform.position;
             spawningObject.SetActive(true);
             spawningObject.tag = "TopChunk";
-            spawningObject.transform.position = topOne.transform.position + new UnityEngine.Vector3((float)0, (float)4, (float)0);
+            spawningObject.transform.position = topOne.transform.position + new UnityEngine.Vector3(0, 4, 0);
             ((MoveWallsDown)spawningObject.GetComponent(typeof(MoveWallsDown))).Onscreen = true;
-            ((UnityEngine.Behaviour)((MoveWallsDown)spawningObject.GetComponent(typeof(MoveWallsDown)))).enabled = true;
+            ((MoveWallsDown)spawningObject.GetComponent(typeof(MoveWallsDown))).enabled = true;
         }
     }
 

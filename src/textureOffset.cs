@@ -11,7 +11,7 @@ public class textureOffset : UnityEngine.MonoBehaviour {
 
     public virtual void Start()
     {
-        rend = ((UnityEngine.Component)this).GetComponent<UnityEngine.Renderer>();
+        rend = GetComponent<UnityEngine.Renderer>();
         SceneMaster = UnityEngine.GameObject.Find("SceneMaster");
         SceneMasterScript = (MainScript)SceneMaster.GetComponent(typeof(MainScript));
     }
@@ -19,7 +19,7 @@ public class textureOffset : UnityEngine.MonoBehaviour {
     public virtual void Update()
     {
         offset -= UnityEngine.Time.deltaTime * SceneMasterScript.mySpeed / 60;
-        rend.material.mainTextureOffset = new UnityEngine.Vector2((float)0, offset);
+        rend.material.mainTextureOffset = new UnityEngine.Vector2(0, offset);
     }
 
     public virtual void Main()

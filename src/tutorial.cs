@@ -6,18 +6,18 @@ public class tutorial : UnityEngine.MonoBehaviour {
     {
         if (!globalsHolder.tutorialIsDone)
         {
-            StartCoroutine(killMeIn(((object)3)));
+            StartCoroutine(killMeIn(3));
         }
         else
         {
-            UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
+            UnityEngine.Object.Destroy(gameObject);
         }
     }
 
     public virtual System.Collections.IEnumerator killMeIn(object timeToKill)
     {
-        yield return ((UnityEngine.WaitForSeconds)new UnityEngine.WaitForSeconds(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(timeToKill)));
-        UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)this).gameObject);
+        yield return new UnityEngine.WaitForSeconds(Boo.Lang.Runtime.RuntimeServices.UnboxSingle(timeToKill));
+        UnityEngine.Object.Destroy(gameObject);
     }
 
     public virtual void Main()

@@ -18,15 +18,15 @@ public class waterKillerObj : UnityEngine.MonoBehaviour {
 
     public virtual void OnTriggerExit(UnityEngine.Collider col)
     {
-        if (((UnityEngine.Object)((UnityEngine.Component)col).transform).name == "PeniguinMaster")
+        if (col.transform.name == "PeniguinMaster")
         {
-            ((UnityEngine.Rigidbody)((UnityEngine.Component)col).GetComponent(typeof(UnityEngine.Rigidbody))).useGravity = true;
+            ((UnityEngine.Rigidbody)col.GetComponent(typeof(UnityEngine.Rigidbody))).useGravity = true;
         }
     }
 
     public virtual void OnTriggerEnter(UnityEngine.Collider col)
     {
-        if (((UnityEngine.Object)((UnityEngine.Component)col).transform).name == "PeniguinMaster")
+        if (col.transform.name == "PeniguinMaster")
         {
             if (splash)
             {
@@ -36,17 +36,17 @@ public class waterKillerObj : UnityEngine.MonoBehaviour {
             if (globalsHolder.alive)
             {
                 menuCanvas.SendMessage("DisplayAfterGameMenuIn", (object)0);
-                StartCoroutine(SceneMasterScript.DEATH(((UnityEngine.Component)this).gameObject));
-                ((UnityEngine.Rigidbody)((UnityEngine.Component)col).GetComponent(typeof(UnityEngine.Rigidbody))).useGravity = false;
+                StartCoroutine(SceneMasterScript.DEATH(gameObject));
+                ((UnityEngine.Rigidbody)col.GetComponent(typeof(UnityEngine.Rigidbody))).useGravity = false;
             }
         }
     }
 
     public virtual void OnTriggerStay(UnityEngine.Collider col)
     {
-        if (((UnityEngine.Object)((UnityEngine.Component)col).transform).name == "PeniguinMaster")
+        if (col.transform.name == "PeniguinMaster")
         {
-            ((UnityEngine.Rigidbody)((UnityEngine.Component)col).GetComponent(typeof(UnityEngine.Rigidbody))).velocity = new UnityEngine.Vector3((float)0, 0.5f, (float)0);
+            ((UnityEngine.Rigidbody)col.GetComponent(typeof(UnityEngine.Rigidbody))).velocity = new UnityEngine.Vector3(0, 0.5f, 0);
         }
     }
 

@@ -1,6 +1,6 @@
 [System.Serializable]
 public class waterUp : UnityEngine.MonoBehaviour {
-    public UnityEngine.Vector3 forceToAdd = new UnityEngine.Vector3((float)0, (float)0, (float)0);
+    public UnityEngine.Vector3 forceToAdd = UnityEngine.Vector3.zero;
 
     public bool pressed;
 
@@ -12,26 +12,26 @@ public class waterUp : UnityEngine.MonoBehaviour {
     {
         if (!pressed && !(UnityEngine.Time.timeSinceLevelLoad < 2f) && !(UnityEngine.Time.timeSinceLevelLoad > 3f))
         {
-            ((UnityEngine.Component)this).GetComponent<UnityEngine.Rigidbody>().AddForce(((UnityEngine.Component)this).transform.up);
+            GetComponent<UnityEngine.Rigidbody>().AddForce(transform.up);
         }
         if (pressed)
         {
-            ((UnityEngine.Component)this).GetComponent<UnityEngine.Rigidbody>().AddForce(((UnityEngine.Component)this).transform.up * 0.3f);
+            GetComponent<UnityEngine.Rigidbody>().AddForce(transform.up * 0.3f);
         }
         if (!(UnityEngine.Time.timeSinceLevelLoad <= 5f))
         {
-            ((UnityEngine.Component)this).GetComponent<UnityEngine.Rigidbody>().velocity = forceToAdd;
+            GetComponent<UnityEngine.Rigidbody>().velocity = forceToAdd;
         }
     }
 
     public virtual void OnTriggerEnter(UnityEngine.Collider col)
     {
-        if (((UnityEngine.Object)((UnityEngine.Component)col).transform).name == "PeniguinMaster")
+        if (col.transform.name == "PeniguinMaster")
         {
-            UnityEngine.Object.Destroy((UnityEngine.Object)((UnityEngine.Component)col).GetComponent("Wings"));
-            ((UnityEngine.Component)col).GetComponent<UnityEngine.Rigidbody>().freezeRotation = false;
-            ((UnityEngine.Component)col).GetComponent<UnityEngine.Rigidbody>().AddTorque(((UnityEngine.Component)this).transform.up * (float)10);
-            ((UnityEngine.Component)col).GetComponent<UnityEngine.Rigidbody>().AddForce(UnityEngine.Physics.gravity);
+            UnityEngine.Object.Destroy(col.GetComponent("Wings"));
+            col.GetComponent<UnityEngine.Rigidbody>().freezeRotation = false;
+            col.GetComponent<UnityEngine.Rigidbody>().AddTorque(transform.up * 10);
+            col.GetComponent<UnityEngine.Rigidbody>().AddForce(UnityEngine.Physics.gravity);
         }
     }
 
