@@ -9,11 +9,9 @@ public class putInLayerName : UnityEngine.MonoBehaviour {
         renderers = GetComponentsInChildren(typeof(UnityEngine.Renderer));
         UnityEngine.Renderer r;
         int i = 0;
-        UnityEngine.Component[] array = renderers;
-        int length = array.Length;
-        while (i < length)
+        while (i < renderers.Length)
         {
-            r = (UnityEngine.Renderer)array[i];
+            r = (UnityEngine.Renderer)renderers[i];
             r.sortingLayerName = layerName;
             i++;
         }

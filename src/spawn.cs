@@ -26,14 +26,13 @@ public class spawn : UnityEngine.MonoBehaviour {
             UnityEngine.GameObject spawningObject = null;
             int random = 0;
             System.Collections.Generic.List<UnityEngine.GameObject> friends = new System.Collections.Generic.List<UnityEngine.GameObject>();
-            UnityEngine.GameObject li = null;
-            random = 0;
+            UnityEngine.GameObject clone = null;
             while (random < UnityScript.Lang.Extensions.get_length(clones))
             {
-                li = clones[random];
-                if (li.transform.position == storage.transform.position)
+                clone = clones[random];
+                if (clone.transform.position == storage.transform.position)
                 {
-                    friends.Add(li);
+                    friends.Add(clone);
                 }
                 random++;
             }
