@@ -7,7 +7,7 @@ public class paralaxWallMotion_v2_0 : MonoBehaviour {
 	private GameObject SceneMaster;
 	private MainScript SceneMasterScript;
 	
-	private GameObject paralxWallSegment;
+	private GameObject paralaxWallSegment;
 	private GameObject PenguinCam;
 	
 	public float paralaxWallInterval = 20;
@@ -18,9 +18,9 @@ public class paralaxWallMotion_v2_0 : MonoBehaviour {
 	    PenguinCam = GameObject.Find("Pengwin Camera");
 	    SceneMasterScript = (MainScript)(SceneMaster.GetComponent(typeof(MainScript)));
 	    // Child 0 is the template; it is hidden so only its activated clones appear.
-	    paralxWallSegment = transform.GetChild(0).gameObject;
-	    paralxWallSegment.SetActive(false);
-	    GameObject firstWall = (GameObject)Instantiate(paralxWallSegment, new Vector3(paralxWallSegment.transform.position.x,0,paralxWallSegment.transform.position.z), Quaternion.identity);
+	    paralaxWallSegment = transform.GetChild(0).gameObject;
+	    paralaxWallSegment.SetActive(false);
+	    GameObject firstWall = (GameObject)Instantiate(paralaxWallSegment, new Vector3(paralaxWallSegment.transform.position.x,0,paralaxWallSegment.transform.position.z), Quaternion.identity);
 	    firstWall.SetActive(true);
 	    paralaxWalls.Add(firstWall);
 	    AddNewTopParalaxWall();
@@ -54,8 +54,8 @@ public class paralaxWallMotion_v2_0 : MonoBehaviour {
 	    // 20, three are added.
 	    for(;temp < PenguinCam.transform.position.y - SceneMasterScript.waterBody.transform.position.y + paralaxWallInterval; temp+=paralaxWallInterval){
 	      tempOb = paralaxWalls[(paralaxWalls.Count-1)];
-	      tempVect = new Vector3(paralxWallSegment.transform.position.x, tempOb.transform.position.y+paralaxWallInterval, paralxWallSegment.transform.position.z);
-	      tempNew = (GameObject)Instantiate(paralxWallSegment, tempVect, Quaternion.identity);
+	      tempVect = new Vector3(paralaxWallSegment.transform.position.x, tempOb.transform.position.y+paralaxWallInterval, paralaxWallSegment.transform.position.z);
+	      tempNew = (GameObject)Instantiate(paralaxWallSegment, tempVect, Quaternion.identity);
 	      tempNew.name += (string.Empty + Time.frameCount);
 	      tempNew.SetActive(true);
 	      paralaxWalls.Add(tempNew);
